@@ -34,7 +34,7 @@ namespace SRM
                 {
                     GenerateSRM(AssemblyFilePath);
                 }
-                catch (ArgumentNullException e)
+                catch (ArgumentException e)
                 {
                     Console.WriteLine("The assembly path is an empty string.");
                     Console.WriteLine(e.Message);

@@ -103,6 +103,7 @@ namespace SRM.Tests
             string notAssembly = Path.Combine(folder, "NotAssembly.dll");
             File.WriteAllText(notAssembly, "not an assembly");
 
+            Assert.Contains("The assembly path is an empty string.", RunSRM(""));
             Assert.Contains("The path \"" + missing + "\" is an empty string or does not exist.", RunSRM(missing));
             Assert.Contains("Unable to load or Invalid assembly at " + notAssembly, RunSRM(notAssembly));
             Assert.False(File.Exists(Path.Combine(folder, "SRM.XML")));
