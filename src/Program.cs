@@ -87,9 +87,17 @@ namespace SRM
             Assembly larserAssembly = System.Reflection.Assembly.LoadFrom(AssemblyFilePath);
             if (larserAssembly != null)
             {
-                // GetTypes throws ReflectionTypeLoadException if any type cannot load, and that
-                // exception is not among those caught in Main.
-                Type[] asmbTypes = larserAssembly.GetTypes();
+                // GetTypes throws ReflectionTypeLoadException if any type cannot load; the types
+                // that did load are then scanned and the rest, left null, are skipped.
+                Type[] asmbTypes;
+                try
+                {
+                    asmbTypes = larserAssembly.GetTypes();
+                }
+                catch (ReflectionTypeLoadException e)
+                {
+                    asmbTypes = e.Types.Where(t => t != null).ToArray();
+                }
                 foreach (Type asmbType in asmbTypes)
                 {
                     // Only public classes are scanned; nested public classes report IsPublic false

@@ -60,6 +60,8 @@ namespace SRM.Tests
         [Fact]
         public void ManifestHoldsOneWorkProductPerPublicAttributedClass()
         {
+            // SampleLibrary.dll is left out, so the sample's ExtendedAnalysis fails to load while
+            // its attributed classes are still read.
             string folder = NewFolder("SampleApp.dll", "Zalrotor.Scope.ADK.Support.dll");
             string library = Path.Combine(folder, "SampleApp.dll");
 
