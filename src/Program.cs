@@ -170,7 +170,7 @@ namespace SRM
             TextWriter textWriter = new StreamWriter(XMLFilePath);
             try
             {
-                //Serialize ZalrotorSurManifest's Instance
+                //Serialize ZalrotorSoftwareReleaseManifest's Instance
                 serializer.Serialize(textWriter, SerializeObj);
             }
             finally
